@@ -6,9 +6,10 @@ namespace ValDoc_VB
     public class XmlValidator
     {
         /// <summary>
-        /// Shared by every call through the static handler, so concurrent validations can overwrite
-        /// each other's result.
+        /// One per thread, as the handler runs on the reading thread, so concurrent validations
+        /// each keep their own result.
         /// </summary>
+        [ThreadStatic]
         private static bool m_isValid = false;
         public XmlValidator()
         {
