@@ -8,6 +8,7 @@ using Xunit;
 public class XmlValidatorTests
 {
     const string Dtd = "<!DOCTYPE r [<!ELEMENT r (a*)><!ELEMENT a EMPTY>]>";
+    const string Valid = Dtd + "<r><a/></r>", Invalid = Dtd + "<r><b/></r>";
 
     static bool CheckFile(string xml)
     {
@@ -23,18 +24,18 @@ public class XmlValidatorTests
         XmlValidator.ValidateXmlDocument(new XmlTextReader(new StringReader(xml)));
 
     [Fact]
-    public void ValidatesFileByName() => Assert.True(CheckFile(Dtd + "<r><a/></r>"));
+    public void ValidatesFileByName() => Assert.True(CheckFile(Valid));
 
     [Fact]
     public void ValidatesThroughCallersReader()
     {
-        Assert.True(CheckString(Dtd + "<r><a/></r>"));
+        Assert.True(CheckString(Valid));
         var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse };
-        Assert.False(XmlValidator.ValidateXmlDocument(XmlReader.Create(new StringReader(Dtd + "<r><b/></r>"), settings)));
+        Assert.False(XmlValidator.ValidateXmlDocument(XmlReader.Create(new StringReader(Invalid), settings)));
     }
 
     [Theory]
-    [InlineData(Dtd + "<r><b/></r>", false)] // breaks its DTD
+    [InlineData(Invalid, false)] // breaks its DTD
     [InlineData("<r><a></r>", false)] // malformed
     [InlineData(null, false)] // missing file
     [InlineData("<r xmlns:xsi='http://www.w3.org/2001/XMLSchema-instance' xsi:noNamespaceSchemaLocation='r.xsd'/>", true)] // warnings only
@@ -45,7 +46,7 @@ public class XmlValidatorTests
     {
         string valid = Dtd + "<r>" + string.Concat(Enumerable.Repeat("<a/>", 5000)) + "</r>";
         var results = new bool[2000];
-        Parallel.For(0, results.Length, i => results[i] = CheckString(i % 2 == 0 ? valid : Dtd + "<r><b/></r>") == (i % 2 == 0));
+        Parallel.For(0, results.Length, i => results[i] = CheckString(i % 2 == 0 ? valid : Invalid) == (i % 2 == 0));
         Assert.All(results, Assert.True);
     }
 }
